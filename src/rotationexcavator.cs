@@ -1,0 +1,2 @@
+// An excavator rotator (tags mainrotator and backrotator): the plain spinner.
+public class rotationexcavator : Rotation { }
