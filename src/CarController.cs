@@ -156,6 +156,7 @@ public class CarController : MonoBehaviour
         carIdle_audio.volume = 1f;
         carIdle_audio.loop = true;
         carIdle_audio.PlayDelayed(2);
+        EngineStart = false; StartTheCar = true;
 
         raceUp_audio = transform.gameObject.AddComponent<AudioSource>();
         raceUp_audio.clip = sound_raceUp;
@@ -240,8 +241,8 @@ public class CarController : MonoBehaviour
                 {
                     if (Input.GetMouseButton(0))
                     {
-						// In the editor the horn only sounds while EngineStart is false, which
-						// Start never changes.
+						// In the editor the horn sounds once Start has started the engine
+						// (EngineStart false).
 						if(ReferenceEquals(hit.collider.gameObject, hornButton) && (!EngineStart)){
 							audio.PlayOneShot(hornSound);
 							
@@ -354,7 +355,7 @@ public class CarController : MonoBehaviour
                     {
                         if (touch.phase == TouchPhase.Began)
                         {
-							// On touch the horn needs StartTheCar, which Start never sets.
+							// On touch the horn needs StartTheCar, set when Start starts the engine.
 							if(ReferenceEquals(hit.collider.gameObject, hornButton) && StartTheCar){
 								audio.PlayOneShot(hornSound);
 							}
