@@ -86,7 +86,11 @@ public static class Program
 				Input.touches = new[] { new Touch { position = new Vector2(p.x, p.y), phase = TouchPhase.Began } }.ToList();
 				Frame();
 				break;
-			case "lift": Input.touches = Input.touches.Select(t => new Touch { position = t.position, phase = TouchPhase.Ended }).ToList(); Frame(); break;
+			case "lift": // Ended for one frame, then gone
+				Input.touches = Input.touches.Select(t => new Touch { position = t.position, phase = TouchPhase.Ended }).ToList();
+				Frame();
+				Frame();
+				break;
 			case "key":
 				Input.keyDown = Enum.Parse<KeyCode>(a[1]);
 				Frame();
