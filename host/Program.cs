@@ -48,13 +48,15 @@ public static class Program
 
 	static float F(string s) => float.Parse(s, System.Globalization.CultureInfo.InvariantCulture);
 
-	// Down and Up last one frame; a new finger is Stationary after its first frame.
+	// Down and Up last one frame; a new finger is Stationary after its first frame. A level
+	// loaded at the end of a frame runs its first frame at once.
 	static void Frame()
 	{
-		Engine.Frame(Step);
+		bool loaded = Engine.Frame(Step);
 		Input.mouseDown = Input.mouseUp = false;
 		Input.keyDown = Input.keyUp = KeyCode.None;
 		Input.touches = Input.touches.Where(t => t.phase != TouchPhase.Ended).Select(t => new Touch { position = t.position, phase = TouchPhase.Stationary }).ToList();
+		if (loaded) Frame();
 	}
 
 	// The screen spot of the object through the camera whose ray meets it first.

@@ -146,7 +146,9 @@ static class Scenes
 
 		// The truck, its wheels and its controls.
 		GameObject car = Box("car", 0, 0.5f, 0, new Vector3(2, 1, 4));
-		car.AddComponent<Rigidbody>().mass = 1000;
+		Rigidbody body = car.AddComponent<Rigidbody>();
+		body.mass = 1000;
+		body.drag = 0.5f;
 		car.AddComponent<AudioSource>();
 		CarController c = car.AddComponent<CarController>();
 		Detection2 det = car.AddComponent<Detection2>();

@@ -230,7 +230,8 @@ namespace UnityEngine
 				if (b.gameObject.activeInHierarchy && when(b)) Call(b, name);
 		}
 
-		public static void Frame(float dt)
+		/// <summary>Runs one frame; true when it ended with a level load.</summary>
+		public static bool Frame(float dt)
 		{
 			frame++;
 			Time.deltaTime = dt * Time.timeScale;
@@ -247,7 +248,9 @@ namespace UnityEngine
 				else if (time >= c.until && !Step(c)) cos.Remove(c);
 			}
 			Each("LateUpdate", b => b.enabled && b.started);
-			if (pending >= 0) Load();
+			if (pending < 0) return false;
+			Load();
+			return true;
 		}
 
 		// Every object goes, then the host's builder makes scene `pending`.
