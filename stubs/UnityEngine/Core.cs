@@ -131,7 +131,7 @@ namespace UnityEngine
 			if (m != null) StartCoroutine((IEnumerator)m.Invoke(this, null));
 		}
 
-		public void StopAllCoroutines() => Engine.cos.RemoveAll(c => c.owner == this);
+		public void StopAllCoroutines() => Engine.cos.ForEach(c => c.done |= c.owner == this);
 	}
 
 	public class Transform : Component
@@ -175,7 +175,7 @@ namespace UnityEngine
 	/// </summary>
 	public static class Engine
 	{
-		internal class Co { public MonoBehaviour owner; public IEnumerator e; public double until; public int frame; }
+		internal class Co { public MonoBehaviour owner; public IEnumerator e; public double until; public int frame; public bool done; }
 
 		public static List<GameObject> objects = new List<GameObject>();
 		public static Action<int> build;
@@ -222,7 +222,7 @@ namespace UnityEngine
 			return true;
 		}
 
-		static List<MonoBehaviour> Live() => objects.Where(o => o.activeInHierarchy).SelectMany(o => o.comps.OfType<MonoBehaviour>()).ToList();
+		static List<MonoBehaviour> Live() => objects.SelectMany(o => o.comps).OfType<MonoBehaviour>().Where(b => b.gameObject.activeInHierarchy).ToList();
 
 		static void Each(string name, Func<MonoBehaviour, bool> when)
 		{
@@ -242,11 +242,9 @@ namespace UnityEngine
 			Physics.Contacts();
 			Each("Update", b => b.enabled && b.started);
 			foreach (Co c in cos.ToList())
-			{
-				if (!cos.Contains(c) || c.frame == frame) continue;
-				if (!c.owner.gameObject.activeInHierarchy) cos.Remove(c);
-				else if (time >= c.until && !Step(c)) cos.Remove(c);
-			}
+				if (!c.done && c.frame != frame && (!c.owner.gameObject.activeInHierarchy || time >= c.until))
+					c.done = !c.owner.gameObject.activeInHierarchy || !Step(c);
+			cos.RemoveAll(c => c.done);
 			Each("LateUpdate", b => b.enabled && b.started);
 			if (pending < 0) return false;
 			Load();

@@ -53,7 +53,7 @@ namespace UnityEngine
 	{
 		internal static HashSet<(BoxCollider, BoxCollider)> touching = new HashSet<(BoxCollider, BoxCollider)>();
 
-		static List<BoxCollider> Boxes() => Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.comps.OfType<BoxCollider>()).Where(b => b.enabled).ToList();
+		static List<BoxCollider> Boxes() => Engine.objects.SelectMany(o => o.comps).OfType<BoxCollider>().Where(b => b.enabled && b.gameObject.activeInHierarchy).ToList();
 
 		public static bool Raycast(Ray ray, out RaycastHit hit) => Raycast(ray.origin, ray.direction, out hit, float.PositiveInfinity);
 
