@@ -132,6 +132,7 @@ public static class Program
 				SpriteRenderer r => "sprite " + r.sprite + ", colour " + r.color,
 				Renderer r => "material colours " + string.Join(" ", r.materials.Select(x => x.color)),
 				WheelCollider w => "wheel motorTorque " + w.motorTorque + ", brakeTorque " + w.brakeTorque + ", steerAngle " + w.steerAngle,
+				Collider k => k.enabled ? null : "collider off",
 				Rigidbody r => "rigidbody " + (r.isKinematic ? "kinematic" : "free") + ", drag " + r.drag + ", mass " + r.mass,
 				AudioSource au => "sound " + au.clip + (au.isPlaying ? " playing" : " stopped") + ", pitch " + au.pitch,
 				Behaviour b => b.GetType().Name + (b.enabled ? "" : " (disabled)"),
