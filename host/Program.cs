@@ -134,7 +134,7 @@ public static class Program
 				WheelCollider w => "wheel motorTorque " + w.motorTorque + ", brakeTorque " + w.brakeTorque + ", steerAngle " + w.steerAngle,
 				Collider k => k.enabled ? null : "collider off",
 				Rigidbody r => "rigidbody " + (r.isKinematic ? "kinematic" : "free") + ", drag " + r.drag + ", mass " + r.mass,
-				AudioSource au => "sound " + au.clip + (au.isPlaying ? " playing" : " stopped") + ", pitch " + au.pitch,
+				AudioSource au => "sound " + (au.clip ? au.clip.name : "none") + (au.isPlaying ? " playing" : " stopped") + ", pitch " + au.pitch,
 				Behaviour b => b.GetType().Name + (b.enabled ? "" : " (disabled)"),
 				_ => null
 			};

@@ -112,6 +112,7 @@ static class Scenes
 		CameraSwitchScript cs = sw.AddComponent<CameraSwitchScript>();
 		sw.AddComponent<Mybutton>();
 		sw.AddComponent<AudioSource>();
+		cs.UpperCamera = main.camera;
 		cs.clip = A<AudioClip>("clip");
 		cs.cam2 = A<Sprite>("cam2");
 		GameObject inside = Cam("insidecamera", 0, -1000, 0, "innerCamera").gameObject;
