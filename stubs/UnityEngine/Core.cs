@@ -222,11 +222,10 @@ namespace UnityEngine
 			return true;
 		}
 
-		static List<MonoBehaviour> Live() => objects.SelectMany(o => o.comps).OfType<MonoBehaviour>().Where(b => b.gameObject.activeInHierarchy).ToList();
-
+		// Active is checked at each call, since a callback may switch other objects off.
 		static void Each(string name, Func<MonoBehaviour, bool> when)
 		{
-			foreach (MonoBehaviour b in Live())
+			foreach (MonoBehaviour b in objects.SelectMany(o => o.comps).OfType<MonoBehaviour>().ToList())
 				if (b.gameObject.activeInHierarchy && when(b)) Call(b, name);
 		}
 
