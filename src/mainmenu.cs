@@ -89,6 +89,7 @@ public class mainmenu : MonoBehaviour {
 					Debug.Log("quit");
 					dialogexit.SetActive(false);
 					fb.SetActive(true);
+					exit.SetActive(true);
 					play.SetActive(true);
 					moreapps.SetActive(true);
 				}

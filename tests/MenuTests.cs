@@ -41,8 +41,7 @@ public class MenuTests
 		Assert.False(Active("feedback") || Active("play") || Active("exit") || Active("moreapps"));
 		Program.Run("click no");
 		Assert.False(Active("dialogexit"));
-		Assert.True(Active("feedback") && Active("play") && Active("moreapps"));
-		Assert.False(Active("exit"));
+		Assert.True(Active("feedback") && Active("play") && Active("moreapps") && Active("exit"));
 
 		Program.Start();
 		Program.Run("click exit");
