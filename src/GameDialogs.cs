@@ -180,6 +180,7 @@ public class GameDialogs : MonoBehaviour
         MoPubAds.hideBanner();
         
 		paused.SetActive(false);
+        allBG.SetActive(false);
         // A value of 1 means the player is on foot. It gets the player controls and no driving
         // pads.
         if(PlayerPrefs.GetInt("MyCurrentPlayer") == 1)

@@ -147,7 +147,7 @@ public class LevelTests
 		Frozen();
 		AudioListener.volume = 0;
 		Program.Run("call maincamera Btn_Resume");
-		Assert.False(Active("paused") || Active("playerControl"));
+		Assert.False(Active("paused") || Active("playerControl") || Active("allBG"));
 		Assert.True(Active("gas") && Active("brake") && Active("gear"));
 		Assert.Equal(1, Time.timeScale);
 		Assert.Equal(1, AudioListener.volume);
