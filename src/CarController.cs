@@ -494,14 +494,16 @@ public class CarController : MonoBehaviour
             power = power * enginePower * 1f *1;
             GetCollider(0).steerAngle = steer;
             GetCollider(1).steerAngle = steer;
-            // Any braking zeroes drive torque on the rear wheels 2 and 3; front wheels keep their
-            // last motor torque.
+            // Any braking zeroes drive torque on all four wheels, the front ones driven in four
+            // wheel drive.
             if (brake > 0f)
             {
                 GetCollider(0).brakeTorque = brake;
                 GetCollider(1).brakeTorque = brake;
                 GetCollider(2).brakeTorque = brake;
                 GetCollider(3).brakeTorque = brake;
+                GetCollider(0).motorTorque = 0f;
+                GetCollider(1).motorTorque = 0f;
                 GetCollider(2).motorTorque = 0f;
                 GetCollider(3).motorTorque = 0f;
             }

@@ -95,6 +95,10 @@ public class DrivingTests
 		Program.Run("hold gas");
 		Assert.Equal(600, W("FL").motorTorque);
 		Assert.Equal(600, W("FR").motorTorque);
+		Program.Run("hold brake");
+		Assert.Equal(50, W("FL").brakeTorque);
+		Assert.Equal(0, W("FL").motorTorque);
+		Assert.Equal(0, W("FR").motorTorque);
 	}
 
 	[Fact]
