@@ -138,11 +138,12 @@ RaycastHit hitB,hitL,hitR,hitD,hitF;
 	}
 	
 	/// <summary>
-	/// Several rays can hit "fail" in one frame, so this may run more than once per frame.
+	/// Runs once: the rays set detect false after the first failure or a landing.
 	/// </summary>
 	public void  levelfailed()
 	{
 		
+		if(!detect) return;
 		GameObject.FindWithTag("ffan").GetComponent<fanrotation>().enabled =false;
 		GameObject.FindWithTag("bfan").GetComponent<fanrotation>().enabled =false;
 		if(charbost2==false)

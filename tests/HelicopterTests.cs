@@ -61,6 +61,7 @@ public class HelicopterTests
 		Assert.False(Spinning("ffan") || Spinning("bfan"));
 		Assert.Equal(0, AudioListener.volume);
 		Failed(s);
+		Assert.DoesNotContain("levelfailSound", Program.Run("wait 0.1"));
 
 		Flying();
 		Failed(Program.Run("move newhali -100 13 -100"));
