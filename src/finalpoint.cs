@@ -175,7 +175,8 @@ RaycastHit hitB,hitL,hitR,hitD,hitF;
 		GetComponent<AudioSource>().clip = levelCompleteSound;
 		GetComponent<AudioSource>().loop = false;
 		GetComponent<AudioSource>().volume = 1f;
-		transform.GetComponent<AudioSource>().audio.Play();
+		// Heard from the camera: this source is muted below and goes with the helicopter.
+		cam.audio.PlayOneShot(levelCompleteSound);
 		audio.Play();
 		GameObject.FindWithTag("ffan").GetComponent<fanrotation>().enabled =false;
 		GameObject.FindWithTag("bfan").GetComponent<fanrotation>().enabled =false;
