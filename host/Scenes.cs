@@ -248,6 +248,7 @@ static class Scenes
 		e.gun_Emitter_Object.AddComponent<AudioSource>().clip = A<AudioClip>("shot");
 		e.ayazLife = lives;
 		e.lifeCount = 5;
+		e.weapon_Fire_Delay = 1;
 		e.bullet_Impact_Prefab = Off(O("bullet_Impact_Prefab", 0, -500, 0));
 		e.levelfailSound = A<AudioClip>("levelfailSound");
 		Spinner<rotationexcavator>("mainrotator", -10, 2, -40, null, "mainrotator", new Vector3(0, 90, 0));

@@ -33,12 +33,14 @@ public class enem : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		gun_Emitter_Object.particleEmitter.emit = false;
+		weapon_Fire_Timer += Time.deltaTime;
 		// Squared distance is scaled down by 1000. The enemy fires below 120, roughly within 346
 		// units, or between 200 and 210, roughly 447 to 458 units. At 300 units, 90000/1000 = 90,
 		// so it fires.
 		fireDistance = (transform.position - Target.position).sqrMagnitude/1000;
 		if((fireDistance< 210 && fireDistance >200)||(fireDistance< 120 && fireDistance >100)||(fireDistance<= 100)){
 		transform.LookAt (Target);
+		if(weapon_Fire_Timer >= weapon_Fire_Delay){
 		weapon_Fire_Timer = 0.0f;
 		gun_Emitter_Object.audio.Play();
 			
@@ -46,6 +48,7 @@ public class enem : MonoBehaviour {
 
 				Instantiate(bullet_Impact_Prefab,Target.position,Quaternion.LookRotation (Target.position));
 			Debug.Log("fire enemy");
+		}
 		StartCoroutine ("lifeCounter");
 	}
 	}

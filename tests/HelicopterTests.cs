@@ -97,7 +97,7 @@ public class HelicopterTests
 		Assert.True(O("bullet_Impact_Prefab(Clone)"));
 		Assert.Equal(new Vector3(300, 0.5f, 300), O("bullet_Impact_Prefab(Clone)").transform.position);
 		Assert.True((O("enemy").transform.forward - Vector3.left).magnitude < 0.01f);
-		Program.Run("wait 11.9");
+		Assert.Equal(11, Program.Run("wait 11.9").Split("fire enemy").Length - 1);
 		Assert.True(Active("life5"));
 		Program.Run("wait 0.1");
 		Assert.False(Active("life5"));
