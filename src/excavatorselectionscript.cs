@@ -65,6 +65,7 @@ public class excavatorselectionscript: MonoBehaviour {
 			}else
 			{
 				materials[44] = mat2;
+				isChanged = !isChanged;
 			}
 		}
 
