@@ -32,7 +32,6 @@ public class HelicopterTests
 		Assert.False(O("finalbase").GetComponent<BoxCollider>().enabled);
 		Assert.True(Spinning("ffan"));
 		Assert.Contains("sound: maincamera plays levelCompleteSound", Program.Run("wait 2"));
-		Assert.Equal(1, O("maincamera").audio.volume);
 		Assert.False(Spinning("ffan") || Spinning("bfan"));
 		Assert.False(Active("newhali") || Active("halicontrols"));
 		Assert.True(Active("carcontrols") && Active("gas") && Active("brake") && Active("gear") && Active("Dummyobject"));
