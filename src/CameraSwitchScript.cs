@@ -32,26 +32,26 @@ public class CameraSwitchScript : MonoBehaviour
         InsideCamera.SetActive(false);
         // cam1 is overwritten with whatever sprite the renderer starts with, so the inspector
         // value is ignored.
-        cam1 = gameObject.GetComponent<SpriteRenderer>().sprite;
+        cam1 = GetComponent<SpriteRenderer>().sprite;
     }
 
     private void Update()
     {
         // The hit test uses UpperCamera, so it must be set for this scene before any click.
-        if (Input.GetMouseButtonDown(0) && Mybutton.HitChecker(transform.gameObject, UpperCamera))
+        if (Input.GetMouseButtonDown(0) && Mybutton.HitChecker(gameObject, UpperCamera))
         {
             audio.PlayOneShot(clip);
             if (!FlagForCameraChange )
             {
                 FlagForCameraChange = true;
                 InsideCamera.SetActive(FlagForCameraChange);
-                gameObject.GetComponent<SpriteRenderer>().sprite = cam2;
+                GetComponent<SpriteRenderer>().sprite = cam2;
             }
             else
             {
                 FlagForCameraChange = false;
                 InsideCamera.SetActive(FlagForCameraChange);
-                gameObject.GetComponent<SpriteRenderer>().sprite = cam1;
+                GetComponent<SpriteRenderer>().sprite = cam1;
             }
         }
     }

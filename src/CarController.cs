@@ -60,7 +60,7 @@ public class CarController : MonoBehaviour
     private bool reachedMaxRotation = false;
     private bool isMouseUp = false;
 
-    private int platform;
+    private RuntimePlatform platform;
     private RaycastHit hitt;
     public int i;
     private RaycastHit hit;
@@ -123,9 +123,8 @@ public class CarController : MonoBehaviour
         apply_gas = false;
         apply_brakes = false;
         // The platform is cached once; editor builds read the mouse, all others read touches.
-        platform = (int)Application.platform;
-        // Looks itself up by type name; renaming the class breaks this lookup.
-        carscript = transform.GetComponent("CarController") as CarController;
+        platform = Application.platform;
+        carscript = GetComponent<CarController>();
         flag = false;
         // Each pad is projected to screen space, its x pinned a fixed offset from the right edge,
         // then projected back, keeping its depth and y.
@@ -145,11 +144,11 @@ public class CarController : MonoBehaviour
         // Default setting 15 gives a divider of 270 / 15 = 18; a stored 0 would divide by zero and
         // give infinity.
         divider = 270f / PlayerPrefs.GetInt("steer", 15);
-        isFourWheelDrive = PlayerPrefs.GetInt("fourwheeldrive") == 1 ? true : false;
+        isFourWheelDrive = PlayerPrefs.GetInt("fourwheeldrive") == 1;
         handleTexture = (Texture2D)Resources.Load("handle", typeof(Texture2D));
 
 		// Idle loop starts after a two second delay; its pitch later doubles as the engine rev.
-		carIdle_audio = transform.gameObject.AddComponent<AudioSource>();
+		carIdle_audio = gameObject.AddComponent<AudioSource>();
         carIdle_audio.clip = sound_carIdle;
         carIdle_audio.playOnAwake = false;
         carIdle_audio.rolloffMode = AudioRolloffMode.Linear;
@@ -158,7 +157,7 @@ public class CarController : MonoBehaviour
         carIdle_audio.PlayDelayed(2);
         EngineStart = false; StartTheCar = true;
 
-        raceUp_audio = transform.gameObject.AddComponent<AudioSource>();
+        raceUp_audio = gameObject.AddComponent<AudioSource>();
         raceUp_audio.clip = sound_raceUp;
         raceUp_audio.playOnAwake = false;
         // Pitch 0 keeps this source silent until something raises it.
@@ -224,7 +223,7 @@ public class CarController : MonoBehaviour
                 case 0:
 
                     // With no fingers down on mobile, all pedals release.
-                    if (platform == (int)RuntimePlatform.Android || platform == (int)RuntimePlatform.IPhonePlayer)
+                    if (platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer)
                     {
                         power = 0f;
                         brake = 0f;
@@ -234,7 +233,7 @@ public class CarController : MonoBehaviour
                     break;
             }
             touchDown = false;
-            if (platform == (int)RuntimePlatform.OSXEditor || platform == (int)RuntimePlatform.WindowsEditor)
+            if (platform == RuntimePlatform.OSXEditor || platform == RuntimePlatform.WindowsEditor)
             {
                 ray = hcamera.ScreenPointToRay(Input.mousePosition);
                 if (Physics.Raycast(ray, out hit))
@@ -243,15 +242,15 @@ public class CarController : MonoBehaviour
                     {
 						// In the editor the horn sounds once Start has started the engine
 						// (EngineStart false).
-						if(ReferenceEquals(hit.collider.gameObject, hornButton) && (!EngineStart)){
+						if(hit.collider.gameObject == hornButton && (!EngineStart)){
 							audio.PlayOneShot(hornSound);
 							
 						}
                         // Gas is held with the button down; brake below latches on press and
                         // clears only on release over a pad.
-                        if (ReferenceEquals(hit.collider.gameObject, GasPad))
+                        if (hit.collider.gameObject == GasPad)
                         {
-							UnityEngine.Debug.Log(hit.collider.gameObject.name);
+							Debug.Log(hit.collider.gameObject.name);
                             apply_gas = true;
                             apply_brakes = false;
                             touchDown = true;
@@ -259,13 +258,13 @@ public class CarController : MonoBehaviour
                     }
                     if (Input.GetMouseButtonDown(0))
                     {
-                        if (ReferenceEquals(hit.collider.gameObject, BreakPad))
+                        if (hit.collider.gameObject == BreakPad)
                         {
-							UnityEngine.Debug.Log(hit.collider.gameObject.name);
+							Debug.Log(hit.collider.gameObject.name);
                             apply_brakes = true;
                             apply_gas = false;
                         }
-						if(ReferenceEquals(hit.collider.gameObject,cameraS)){
+						if(hit.collider.gameObject == cameraS){
 
 							if (!camS) {
 								inerCam.SetActive (true);
@@ -277,7 +276,7 @@ public class CarController : MonoBehaviour
 						}
 						// The water object serves as the siren button, matched by reference, tag
 						// "w" or name "water".
-						if(ReferenceEquals(hit.collider.gameObject,water) || ((hit.collider).tag == "w") || ((hit.collider).name == "water") ){
+						if(hit.collider.gameObject == water || (hit.collider.tag == "w") || (hit.collider.name == "water") ){
 							if(!sir){
 								water.GetComponent<SpriteRenderer>().sprite = s1;
 								sir = true;
@@ -293,9 +292,9 @@ public class CarController : MonoBehaviour
 							Debug.Log("siren hit");
 						}
 
-                        if (ReferenceEquals(hit.collider.gameObject, GearPad))
+                        if (hit.collider.gameObject == GearPad)
                         {
-							UnityEngine.Debug.Log(hit.collider.gameObject.name);
+							Debug.Log(hit.collider.gameObject.name);
 							if(isForwardGear){
 								hit.collider.gameObject.GetComponent<SpriteRenderer>().sprite = gearReverse;
 
@@ -312,7 +311,7 @@ public class CarController : MonoBehaviour
                     {
                         if (Physics.Raycast(ray, out hit))
                         {
-                            if (ReferenceEquals(hit.collider.gameObject, GasPad) || ReferenceEquals(hit.collider.gameObject, BreakPad))
+                            if (hit.collider.gameObject == GasPad || hit.collider.gameObject == BreakPad)
                             {
                                 power = 0f;
                                 brake = 0f;
@@ -356,22 +355,22 @@ public class CarController : MonoBehaviour
                         if (touch.phase == TouchPhase.Began)
                         {
 							// On touch the horn needs StartTheCar, set when Start starts the engine.
-							if(ReferenceEquals(hit.collider.gameObject, hornButton) && StartTheCar){
+							if(hit.collider.gameObject == hornButton && StartTheCar){
 								audio.PlayOneShot(hornSound);
 							}
-                            if (ReferenceEquals(hit.collider.gameObject, GasPad))
+                            if (hit.collider.gameObject == GasPad)
                             {
 								apply_gas = true;
                                 apply_brakes = false;
                                 touchDown = true;
                             }
-                            if (ReferenceEquals(hit.collider.gameObject, BreakPad))
+                            if (hit.collider.gameObject == BreakPad)
                             {
                                 apply_brakes = true;
                                 apply_gas = false;
                             }
 
-                            if (ReferenceEquals(hit.collider.gameObject, joystick))
+                            if (hit.collider.gameObject == joystick)
                             {
 								if (isjoystickup) {
 									joystick.GetComponent<SpriteRenderer> ().sprite = joyReverse;
@@ -382,7 +381,7 @@ public class CarController : MonoBehaviour
 								isjoystickup = !isjoystickup;
                             }
 
-                            if (ReferenceEquals(hit.collider.gameObject, GearPad))
+                            if (hit.collider.gameObject == GearPad)
                             {
 								if(isForwardGear){
 									GearPad.GetComponent<SpriteRenderer>().sprite = gearReverse;
@@ -393,7 +392,7 @@ public class CarController : MonoBehaviour
 								isForwardGear = !isForwardGear;
 
                             }
-							if(ReferenceEquals(hit.collider.gameObject,cameraS)){
+							if(hit.collider.gameObject == cameraS){
 
 								if (!camS) {
 									inerCam.SetActive (true);
@@ -403,7 +402,7 @@ public class CarController : MonoBehaviour
 									camS=false;
 								}
 							}
-							if(ReferenceEquals(hit.collider.gameObject,water) || ((hit.collider).tag == "w") || ((hit.collider).name == "water") ){
+							if(hit.collider.gameObject == water || (hit.collider.tag == "w") || (hit.collider.name == "water") ){
 								if(!sir){
 									water.GetComponent<SpriteRenderer>().sprite = s1;
 									sir = true;
@@ -422,7 +421,7 @@ public class CarController : MonoBehaviour
                         }
                         if (touch.phase == TouchPhase.Ended)
                         {
-                            if (ReferenceEquals(hit.collider.gameObject, GasPad) || ReferenceEquals(hit.collider.gameObject, BreakPad))
+                            if (hit.collider.gameObject == GasPad || hit.collider.gameObject == BreakPad)
                             {
                                 power = 0f;
                                 brake = 0f;
@@ -443,7 +442,7 @@ public class CarController : MonoBehaviour
                     ray = hcamera.ScreenPointToRay(touch.position);
                     if (Physics.Raycast(ray, out hit))
                     {
-                        if (ReferenceEquals(hit.collider.gameObject, GasPad))
+                        if (hit.collider.gameObject == GasPad)
                         {
                             touchDown = true;
                             break;
@@ -491,7 +490,7 @@ public class CarController : MonoBehaviour
                 brake = rigidbody.mass * 0.05f;
             }
 
-            power = power * enginePower * 1f *1;
+            power = power * enginePower;
             GetCollider(0).steerAngle = steer;
             GetCollider(1).steerAngle = steer;
             // Any braking zeroes drive torque on all four wheels, the front ones driven in four

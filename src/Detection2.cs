@@ -60,7 +60,7 @@ public class Detection2 : MonoBehaviour
         levels = Application.loadedLevel;
         cam = GameObject.FindWithTag("MainCamera").camera;
         b = false;
-        smoothFollowScript = transform.gameObject.GetComponent("SmoothFollow") as SmoothFollow;
+        smoothFollowScript = GetComponent<SmoothFollow>();
 
     }
 
@@ -82,7 +82,7 @@ public class Detection2 : MonoBehaviour
 			// Read by CarController, which resets the gear sprite and clears this flag.
 			triger = true;
             col.collider.gameObject.SetActive(false);
-			transform.rigidbody.isKinematic = true;
+			rigidbody.isKinematic = true;
 			arrow1.SetActive (false);
 			arrow2.SetActive (true);
 			// Keeps the car's own height, taking only x and z from the reference.
@@ -95,13 +95,13 @@ public class Detection2 : MonoBehaviour
 			GameObject.FindWithTag ("truck1").GetComponent<Rotation> ().enabled = false;
         }
 		if (col.collider.name == "parking3") {
-			transform.rigidbody.isKinematic = true;
+			rigidbody.isKinematic = true;
 			StartCoroutine ("enim");
 		}
 		if (col.collider.name == "parking2") {
 			transform.position = new Vector3(parkingRef2.transform.position.x, transform.position.y, parkingRef2.transform.position.z);
 			transform.rotation = parkingRef2.transform.rotation;
-			transform.rigidbody.isKinematic = true;
+			rigidbody.isKinematic = true;
 			gamecontrol.SetActive (false);
 			arrow2.SetActive (false);
 			col.collider.gameObject.SetActive (false);
@@ -115,7 +115,7 @@ public class Detection2 : MonoBehaviour
 		}
 		if (col.collider.name == "Parking5") {
 			col.collider.gameObject.SetActive (false);
-			transform.rigidbody.isKinematic = true;
+			rigidbody.isKinematic = true;
 			gamecontrol.SetActive (false);
 			transform.position = new Vector3(parkingRef4.transform.position.x, transform.position.y, parkingRef4.transform.position.z);
 			transform.rotation = parkingRef4.transform.rotation;

@@ -135,7 +135,7 @@ public class excavatorselectionscript: MonoBehaviour {
 				
 					if (PlayerPrefs.GetInt ("Cash") >= 5000) {
 						PlayerPrefs.SetInt ("redtruckstatus", 1);
-						PlayerPrefs.SetInt ("Cash", (int)PlayerPrefs.GetInt ("Cash") - 5000);
+						PlayerPrefs.SetInt ("Cash", PlayerPrefs.GetInt ("Cash") - 5000);
 						cash.text = (PlayerPrefs.GetInt ("Cash")) + "$";
 				}else {
 						cashdialog.SetActive(true);

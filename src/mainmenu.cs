@@ -17,7 +17,7 @@ public class mainmenu : MonoBehaviour {
 	{
 		// The banner and both interstitials are requested here so they have time to load before
 		// Start or Escape needs them.
-		MoPubAds.initBanner(MoPubAds._bannerAdUnitId,(MoPubAdPosition)0);
+		MoPubAds.initBanner(MoPubAds._bannerAdUnitId,MoPubAdPosition.TopLeft);
 		MoPubAds.loadAd(MoPubAds._interstitialOnGpEndId);
 		MoPubAds.loadAd(MoPubAds._interstitialOnExit);
 	}
