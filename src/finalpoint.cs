@@ -41,11 +41,11 @@ RaycastHit hitB,hitL,hitR,hitD,hitF;
 	void Update () {
 	
 		//front detection
-		Vector3 frtnt = transform.TransformDirection(Vector3.forward);
-		Debug.DrawRay(transform.position+new Vector3(frontoffSets.x,frontoffSets.y,frontoffSets.z), frtnt, Color.red);
+		Vector3 forward = transform.TransformDirection(Vector3.forward);
+		Debug.DrawRay(transform.position+frontoffSets, forward, Color.red);
 		// Offsets are added in world space without rotation, while the ray direction turns with
 		// the vehicle.
-		if (Physics.Raycast(transform.position+new Vector3(frontoffSets.x,frontoffSets.y,frontoffSets.z), frtnt,out hitF, size))
+		if (Physics.Raycast(transform.position+frontoffSets, forward,out hitF, size))
 		{	
 			Debug.Log("name " +hitF.collider.name);
 			if(hitF.collider.tag=="fail")
@@ -58,8 +58,8 @@ RaycastHit hitB,hitL,hitR,hitD,hitF;
 		
 		//back detection
 		Vector3 back = transform.TransformDirection(Vector3.back);
-		Debug.DrawRay(transform.position+new Vector3(backoffSets.x,backoffSets.y,backoffSets.z), back, Color.green);
-		if (Physics.Raycast(transform.position+new Vector3(backoffSets.x,backoffSets.y,backoffSets.z), back,out hitB, size))
+		Debug.DrawRay(transform.position+backoffSets, back, Color.green);
+		if (Physics.Raycast(transform.position+backoffSets, back,out hitB, size))
 		{	
 			Debug.Log("name " +hitB.collider.name);
 			if(hitB.collider.tag=="fail")
@@ -72,8 +72,8 @@ RaycastHit hitB,hitL,hitR,hitD,hitF;
 		
 		//left detection
 		Vector3 left = transform.TransformDirection(Vector3.left);
-		Debug.DrawRay(transform.position +new Vector3(leftoffSets.x,leftoffSets.y,leftoffSets.z), left, Color.white);
-		if (Physics.Raycast(transform.position+new Vector3(leftoffSets.x,leftoffSets.y,leftoffSets.z), left,out hitL, size))
+		Debug.DrawRay(transform.position +leftoffSets, left, Color.white);
+		if (Physics.Raycast(transform.position+leftoffSets, left,out hitL, size))
 		{	
 			Debug.Log("name " +hitL.collider.name);
 			if(hitL.collider.tag=="fail")
@@ -86,8 +86,8 @@ RaycastHit hitB,hitL,hitR,hitD,hitF;
 		
 		//Right detection
 		Vector3 right = transform.TransformDirection(Vector3.right);
-		Debug.DrawRay(transform.position+new Vector3(rightoffSets.x,rightoffSets.y,rightoffSets.z), right, Color.red);
-		if (Physics.Raycast(transform.position+new Vector3(rightoffSets.x,rightoffSets.y,rightoffSets.z), right,out hitR, size))
+		Debug.DrawRay(transform.position+rightoffSets, right, Color.red);
+		if (Physics.Raycast(transform.position+rightoffSets, right,out hitR, size))
 		{	
 			Debug.Log("name " +hitR.collider.name);
 			
@@ -101,8 +101,8 @@ RaycastHit hitB,hitL,hitR,hitD,hitF;
 		
 		//bottom
 		Vector3 down = transform.TransformDirection(Vector3.down);
-		Debug.DrawRay(transform.position+new Vector3(bottomoffSets.x,bottomoffSets.y,bottomoffSets.z), down, Color.red);
-		if (Physics.Raycast(transform.position+new Vector3(bottomoffSets.x,bottomoffSets.y,bottomoffSets.z), down,out hitD, 10))
+		Debug.DrawRay(transform.position+bottomoffSets, down, Color.red);
+		if (Physics.Raycast(transform.position+bottomoffSets, down,out hitD, 10))
 		{	
 			Debug.Log("name " +hitD.collider.name);
 			if(hitD.collider.tag=="finalbase") {
@@ -193,7 +193,7 @@ RaycastHit hitB,hitL,hitR,hitD,hitF;
 			// its parents.
 			GameObject.FindWithTag("MainCamera").SendMessageUpwards("SetTar2");	
 			
-		transform.GetComponent<AudioSource>().volume = 0f;
+		GetComponent<AudioSource>().volume = 0f;
 	}
 	}
 }
