@@ -88,7 +88,7 @@ public class GameDialogs : MonoBehaviour
 
         if(cashNew < cashToGet)
         {
-            PlayerPrefs.SetInt("Cash", (Application.loadedLevel - 2) * 1000);
+            PlayerPrefs.SetInt("Cash", cashToGet);
         }
 	}
 

@@ -42,7 +42,6 @@ public class TimeController : MonoBehaviour {
 	void Update ()
 	{
 		
-	   {
 		ray = cam.ScreenPointToRay (Input.mousePosition);
 		
 		if(Input.GetMouseButtonDown(0))
@@ -79,7 +78,7 @@ public class TimeController : MonoBehaviour {
 		}
 		
 		// Shows whole seconds left over the level total, e.g. "57/120".
-		timeTM.text =( (int)timeToCompleteLevel).ToString()+"/"+timeToCompleteLevels[Application.loadedLevel].ToString();}
+		timeTM.text =( (int)timeToCompleteLevel).ToString()+"/"+timeToCompleteLevels[Application.loadedLevel].ToString();
 	}
 	IEnumerator Delay(float t)
 	{
