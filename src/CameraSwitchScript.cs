@@ -56,7 +56,7 @@ public class CameraSwitchScript : MonoBehaviour
         }
     }
 
-	public void CameraEnableDisable(bool a) {
-		InsideCamera.SetActive(a);
+	public void CameraEnableDisable(bool enable) {
+		InsideCamera.SetActive(enable);
 	}
 }

@@ -97,8 +97,8 @@ public class CarController : MonoBehaviour
     private string previousCollider = string.Empty;
     public bool isGameHasMoreTires;
     private int levels;
-    private bool sir;
-    private bool camS;
+    private bool sirenOn;
+    private bool insideCameraOn;
 	public GameObject cameraS;
 	public GameObject inerCam;
 	public Sprite s1;
@@ -107,8 +107,8 @@ public class CarController : MonoBehaviour
     private bool isGameFinished;
 	void Start()
     {
-		sir = false;
-		camS = false;
+		sirenOn = false;
+		insideCameraOn = false;
         levels = Application.loadedLevel;
         isGameStart = true;
 		yamount = 0f;
@@ -176,8 +176,8 @@ public class CarController : MonoBehaviour
         soundPlay = true;
     }
 
-	public void isGameStarted(bool temp){
-		isGameStart = temp;
+	public void isGameStarted(bool started){
+		isGameStart = started;
 	}
 
 	public void Default(){
@@ -266,27 +266,27 @@ public class CarController : MonoBehaviour
                         }
 						if(hit.collider.gameObject == cameraS){
 
-							if (!camS) {
+							if (!insideCameraOn) {
 								inerCam.SetActive (true);
-								camS = true;
-							} else if(camS){
+								insideCameraOn = true;
+							} else if(insideCameraOn){
 								inerCam.SetActive (false);
-								camS=false;
+								insideCameraOn=false;
 							}
 						}
 						// The water object serves as the siren button, matched by reference, tag
 						// "w" or name "water".
 						if(hit.collider.gameObject == water || (hit.collider.tag == "w") || (hit.collider.name == "water") ){
-							if(!sir){
+							if(!sirenOn){
 								water.GetComponent<SpriteRenderer>().sprite = s1;
-								sir = true;
+								sirenOn = true;
 								audio.clip = waterfallSound;
 								audio.loop = true;
 								audio.Play();
 							}
-							else if(sir){
+							else if(sirenOn){
 								water.GetComponent<SpriteRenderer> ().sprite = s2;
-								sir = false;
+								sirenOn = false;
 								audio.Stop();
 							}
 							Debug.Log("siren hit");
@@ -394,25 +394,25 @@ public class CarController : MonoBehaviour
                             }
 							if(hit.collider.gameObject == cameraS){
 
-								if (!camS) {
+								if (!insideCameraOn) {
 									inerCam.SetActive (true);
-									camS = true;
-								} else if(camS){
+									insideCameraOn = true;
+								} else if(insideCameraOn){
 									inerCam.SetActive (false);
-									camS=false;
+									insideCameraOn=false;
 								}
 							}
 							if(hit.collider.gameObject == water || (hit.collider.tag == "w") || (hit.collider.name == "water") ){
-								if(!sir){
+								if(!sirenOn){
 									water.GetComponent<SpriteRenderer>().sprite = s1;
-									sir = true;
+									sirenOn = true;
 									audio.clip = waterfallSound;
 									audio.loop = true;
 									audio.Play();
 								}
-								else if(sir){
+								else if(sirenOn){
 									water.GetComponent<SpriteRenderer> ().sprite = s2;
-									sir = false;
+									sirenOn = false;
 									audio.Stop();
 								}
 								Debug.Log("siren hit");

@@ -96,7 +96,7 @@ public class Detection2 : MonoBehaviour
         }
 		if (col.collider.name == "parking3") {
 			rigidbody.isKinematic = true;
-			StartCoroutine ("enim");
+			StartCoroutine ("ParkWait");
 		}
 		if (col.collider.name == "parking2") {
 			transform.position = new Vector3(parkingRef2.transform.position.x, transform.position.y, parkingRef2.transform.position.z);
@@ -105,7 +105,7 @@ public class Detection2 : MonoBehaviour
 			gamecontrol.SetActive (false);
 			arrow2.SetActive (false);
 			col.collider.gameObject.SetActive (false);
-			StartCoroutine ("enim");
+			StartCoroutine ("ParkWait");
 
 		}
 		// Any "coli" trigger removes linear drag for the rest of the level.
@@ -119,7 +119,7 @@ public class Detection2 : MonoBehaviour
 			gamecontrol.SetActive (false);
 			transform.position = new Vector3(parkingRef4.transform.position.x, transform.position.y, parkingRef4.transform.position.z);
 			transform.rotation = parkingRef4.transform.rotation;
-			StartCoroutine ("enim");
+			StartCoroutine ("ParkWait");
 		}
     }
 
@@ -127,7 +127,7 @@ public class Detection2 : MonoBehaviour
     /// <summary>
     /// Two seconds after parking, either hands control to the second vehicle or shows success.
     /// </summary>
-    IEnumerator enim()
+    IEnumerator ParkWait()
     {
         yield return new WaitForSeconds(2);
 

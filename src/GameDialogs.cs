@@ -107,12 +107,12 @@ public class GameDialogs : MonoBehaviour
 	/// <summary>
 	/// True shows the pause dialog and hides both control sets. False restores both control sets.
 	/// </summary>
-	public void Dia_Paused(bool a)
+	public void Dia_Paused(bool show)
 	{
-		paused.SetActive(a);
-        allBG.SetActive(a);
-        DisableVehControls(!a);
-        playerControl.SetActive(!a);
+		paused.SetActive(show);
+        allBG.SetActive(show);
+        DisableVehControls(!show);
+        playerControl.SetActive(!show);
 	}
 
 	public void Dia_GameOver()
@@ -142,11 +142,11 @@ public class GameDialogs : MonoBehaviour
 	/// <summary>
 	/// Despite the name, passing true shows the driving pads and false hides them.
 	/// </summary>
-	public void DisableVehControls(bool a)
+	public void DisableVehControls(bool show)
 	{
-        gearpad.SetActive(a);
-        breakpad.SetActive(a);
-        racepad.SetActive(a);
+        gearpad.SetActive(show);
+        breakpad.SetActive(show);
+        racepad.SetActive(show);
 	}
 	
 	public void Btn_Main()
