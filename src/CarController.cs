@@ -207,8 +207,8 @@ public class CarController : MonoBehaviour
             // Center_of_Mass_Break.
             rigidbody.centerOfMass = Center_of_Mass;
 
-            GasPad.transform.localRotation = Quaternion.Euler(0, 0, 0);
-            BreakPad.transform.localRotation = Quaternion.Euler(0, 0, 0);
+            GasPad.transform.localRotation = Quaternion.identity;
+            BreakPad.transform.localRotation = Quaternion.identity;
 
             // Power and brake are rebuilt from the pad flags every frame, so nothing carries over.
             power = 0f;

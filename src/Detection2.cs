@@ -77,11 +77,11 @@ public class Detection2 : MonoBehaviour
     {
         // First spot: snaps the car onto parkingRef, freezes it and enables the second target and
         // truck.
-        if (col.collider.name == "parking")
+        if (col.name == "parking")
         {
 			// Read by CarController, which resets the gear sprite and clears this flag.
 			triger = true;
-            col.collider.gameObject.SetActive(false);
+            col.gameObject.SetActive(false);
 			rigidbody.isKinematic = true;
 			arrow1.SetActive (false);
 			arrow2.SetActive (true);
@@ -94,27 +94,27 @@ public class Detection2 : MonoBehaviour
 			truck2.rigidbody.isKinematic = false;
 			GameObject.FindWithTag ("truck1").GetComponent<Rotation> ().enabled = false;
         }
-		if (col.collider.name == "parking3") {
+		if (col.name == "parking3") {
 			rigidbody.isKinematic = true;
 			StartCoroutine ("ParkWait");
 		}
-		if (col.collider.name == "parking2") {
+		if (col.name == "parking2") {
 			transform.position = new Vector3(parkingRef2.transform.position.x, transform.position.y, parkingRef2.transform.position.z);
 			transform.rotation = parkingRef2.transform.rotation;
 			rigidbody.isKinematic = true;
 			gamecontrol.SetActive (false);
 			arrow2.SetActive (false);
-			col.collider.gameObject.SetActive (false);
+			col.gameObject.SetActive (false);
 			StartCoroutine ("ParkWait");
 
 		}
 		// Any "coli" trigger removes linear drag for the rest of the level.
-		if(col.collider.tag == "coli"){
+		if(col.tag == "coli"){
 
 			this.rigidbody.drag = 0;
 		}
-		if (col.collider.name == "Parking5") {
-			col.collider.gameObject.SetActive (false);
+		if (col.name == "Parking5") {
+			col.gameObject.SetActive (false);
 			rigidbody.isKinematic = true;
 			gamecontrol.SetActive (false);
 			transform.position = new Vector3(parkingRef4.transform.position.x, transform.position.y, parkingRef4.transform.position.z);
